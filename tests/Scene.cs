@@ -14,16 +14,17 @@ static class Scene
     {
         Engine.Reset();
         iCadeBinding.device = iCadeBinding.state = default;
-        if (Log != null) File.AppendAllText("/tmp/testlog", "=====\n" + Log);
         Console.SetOut(Log = new StringWriter());
     }
 
     /// <summary>An object carrying T, set up as its scene would, the rest placeholders.</summary>
     public static T Make<T>(string name, Action<T> set = null) where T : Component
     {
-        T c = new GameObject(name) { tag = name }.AddComponent<T>();
+        GameObject g = new GameObject(name) { tag = name, active = false };
+        T c = g.AddComponent<T>();
         set?.Invoke(c);
         Engine.Placeholders(c);
+        g.active = true;
         return c;
     }
 
@@ -36,6 +37,21 @@ static class Scene
 
     /// <summary>What a trigger is told has entered or left it.</summary>
     public static Collider Other(string tag) => Make<Collider>(tag);
+
+    /// <summary>How many clones of a prefab with that tag the scene holds.</summary>
+    public static int Count(string tag) => System.Array.FindAll(GameObject.FindGameObjectsWithTag(tag), g => g.name.EndsWith("(Clone)")).Length;
+
+    /// <summary>A boss's health bar "bossHealth", its segments "bhealtha" to "bhealthe" hidden.</summary>
+    public static void HealthBar()
+    {
+        GameObject bar = new GameObject("bossHealth");
+        foreach (char s in "abcde")
+        {
+            GameObject segment = new GameObject("bhealth" + s);
+            segment.transform.parent = bar.transform;
+            segment.active = false;
+        }
+    }
 
     public static bool Tween(GameObject g, string name) => iTweenEvent.GetEvent(g, name).playing;
 

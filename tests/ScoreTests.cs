@@ -28,6 +28,15 @@ public class ScoreTests
     }
 
     [Fact]
+    public void LevelWithoutANumberFailsToStart()
+    {
+        Reset();
+        PlayerPrefs.SetString("gotoLevel", "one");
+        new GameObject("dude").AddComponent<scoreKeeper>();
+        Assert.Contains("FormatException", Log.ToString());
+    }
+
+    [Fact]
     public void PickupsScoreAndSaveTheStageHigh()
     {
         Reset();
@@ -214,7 +223,7 @@ public class ScoreTests
         sk.health = 1;
         sk.SendMessage("ApplyDamage", 1);
         Assert.True(sk.gameObject.active && !sk.menuDeath.active && sk.menulevelComplete.active);
-        Assert.Equal(0, sk.keysBonus.renderer.material.color.a);
+        Assert.Equal(0, sk.keysBonus.gameObject.renderer.material.color.a);
         Assert.Same(sk.dragonTotals, sk.endTextureBG.renderer.material.mainTexture);
         Assert.Equal(0, PlayerPrefs.GetInt("highestBeat"));
         Engine.Run(5);

@@ -65,7 +65,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public WrapMode wrapMode;
         public int layer;
         public float speed = 1;
@@ -78,7 +77,7 @@ namespace UnityEngine
         private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
         public AnimationState this[string name] =>
-            states.TryGetValue(name, out AnimationState s) ? s : states[name] = new AnimationState { name = name };
+            states.TryGetValue(name, out AnimationState s) ? s : states[name] = new AnimationState();
 
         public void Play(string animation) => Begin(animation, true);
         public void CrossFade(string animation) => Begin(animation, true);

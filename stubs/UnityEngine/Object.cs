@@ -28,8 +28,6 @@ namespace UnityEngine
         }
 
         public static void Destroy(Object obj) => Engine.Destroy(obj);
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -37,8 +35,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         internal readonly List<Component> components = new List<Component>();
         private bool activeSelf = true;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -122,7 +118,6 @@ namespace UnityEngine
         public void BroadcastMessage(string methodName) => Message(methodName, null, SendMessageOptions.RequireReceiver, true);
         public void BroadcastMessage(string methodName, object value) => Message(methodName, value, SendMessageOptions.RequireReceiver, true);
         public void BroadcastMessage(string methodName, SendMessageOptions options) => Message(methodName, null, options, true);
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) => Message(methodName, value, options, true);
 
         /// <summary>Calls the method on every MonoBehaviour of this object (and, broadcast, of its
         /// active descendants), when active.</summary>
@@ -173,18 +168,14 @@ namespace UnityEngine
         public override string name { get => go.name; set => go.name = value; }
         public GameObject gameObject => go;
         public Transform transform => go.transform;
-        public Renderer renderer => go.renderer;
         public AudioSource audio => go.audio;
         public Collider collider => go.collider;
-        public Rigidbody rigidbody => go.rigidbody;
-        public ParticleEmitter particleEmitter => go.particleEmitter;
         public Animation animation => go.animation;
 
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponent<T>() where T : Component => go.GetComponent<T>();
         public void SendMessage(string methodName) => go.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-        public void BroadcastMessage(string methodName) => go.BroadcastMessage(methodName);
         public void BroadcastMessage(string methodName, SendMessageOptions options) => go.BroadcastMessage(methodName, options);
     }
 

@@ -195,7 +195,7 @@ public class PlatformController : MonoBehaviour
 		if(switched==1){
 			dragonCostume();
 		}
-		if(switched==2){
+		else if(switched==2){
 			nodragonCostume();
 		}
 	}

@@ -58,6 +58,7 @@ public class PlayerTests
         Assert.Equal(2, pc.switched);
         Assert.True(pc.dragon.active && !pc.monster.active);
         Assert.Same(pc.dragonAnim, pc.animationTarget);
+        Assert.Same(pc.dragBase, pc.guyToFlip);
         Assert.Equal(cam.farDistance, cam.distance);
         pc.switchDudes();
         Assert.Equal(2, pc.switched);

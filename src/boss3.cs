@@ -250,8 +250,7 @@ public class boss3 : MonoBehaviour
 		soundBossHit.Play();
 		// The health checks run top to bottom and each branch lowers health, so the lowest case
 		// must be tested first. Otherwise a hit at 3 would drop to 2 and then match the next check
-		// in the same call. Starting from 5, health only falls on hits at 3, 2 and 1, so hits at 5
-		// or 4 change nothing but the poof and sound.
+		// in the same call. Hits at 5, 4 and 3 share the last branch, each hiding its own segment.
 		if (health == 1)
 		{
 			
@@ -278,11 +277,11 @@ public class boss3 : MonoBehaviour
 			
 
 		}
-		if (health == 3)
+		if (health >= 3)
 		{
 			StartCoroutine(restartAttack());
-			bhealthc.gameObject.SetActiveRecursively(false);
-			health = 2;
+			(health == 5 ? bhealthe : health == 4 ? bhealthd : bhealthc).gameObject.SetActiveRecursively(false);
+			health = health - 1;
 			bottomSpider.Play("hit");
 			collider.enabled = false;
 			canHit = false;

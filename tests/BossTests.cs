@@ -164,7 +164,7 @@ public class BossTests
         cam.keyPoint.position = new Vector3(-50, 0, 0);
         HealthBar();
         GameObject clone = new GameObject("clone") { tag = "destroyall" };
-        boss3 boss = Make<boss3>("boss3", b => b.health = 3);
+        boss3 boss = Make<boss3>("boss3");
         boss.deathObject.active = false;
         boss.rock.rigidbody.isKinematic = true;
         boss.topSpawn2.transform.position = new Vector3(5, 0, 0);
@@ -195,8 +195,8 @@ public class BossTests
         Collider foot = Other("foot");
         boss.SendMessage("OnTriggerEnter", foot);
         boss.SendMessage("OnTriggerEnter", foot);
-        Assert.Equal(2, boss.health);
-        Assert.False(boss.bhealthc.active || boss.collider.enabled);
+        Assert.Equal(4, boss.health);
+        Assert.False(boss.bhealthe.active || boss.collider.enabled);
         Engine.Run(5.1f);
         Assert.Equal(1, Count("runner"));
         Engine.Run(8);
@@ -211,8 +211,11 @@ public class BossTests
         boss.SendMessage("OnTriggerEnter", pc.collider);
         Assert.Equal(3, sk.health);
 
-        boss.SendMessage("OnTriggerEnter", foot);
-        Engine.Run(1);
+        for (int i = 0; i < 3; i++)
+        {
+            boss.SendMessage("OnTriggerEnter", foot);
+            Engine.Run(1);
+        }
         boss.SendMessage("OnTriggerEnter", foot);
         Engine.Frame();
         Assert.Equal(0, boss.health);

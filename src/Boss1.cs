@@ -117,8 +117,7 @@ public class Boss1 : MonoBehaviour
     }
 
     /// <summary>
-    /// Each hit sets canHit false for one second, so bullets landing in that window still wait and
-    /// reset canHit but take no health.
+    /// Each hit sets canHit false for one second, so bullets landing in that window take no health.
     /// </summary>
     public virtual IEnumerator hit()
     {
@@ -146,10 +145,10 @@ public class Boss1 : MonoBehaviour
                 // from later hits.
                 StartCoroutine_Auto(bossDeath());
             }
+            yield return new WaitForSeconds(1);
+            canHit = true;
+            mutoidAnim.CrossFade("idle");
         }
-        yield return new WaitForSeconds(1);
-        canHit = true;
-        mutoidAnim.CrossFade("idle");
     }
 
     /// <summary>

@@ -45,10 +45,11 @@ public class BossTests
         boss.SendMessage("OnTriggerEnter", pc.collider);
         Assert.Equal(3, sk.health);
 
-        for (int i = 0; i < 3; i++)
+        // A bullet blocked late in one window must not open the next one early.
+        foreach (float wait in new[] { 0.8f, 0.2f, 0.9f, 0.2f, 1 })
         {
             boss.SendMessage("OnTriggerEnter", bullet);
-            Engine.Run(1);
+            Engine.Run(wait);
         }
         boss.SendMessage("OnTriggerEnter", bullet);
         Engine.Frame();

@@ -238,8 +238,10 @@ takeDamage = true;
 
 public void  ApplyDamage ( int damage  ){
 				// takeDamage gates damage: it is cleared on a hit and only restored by redFlash
-				// about 1.1 s later, giving a brief invulnerability window. The heart-hiding
-				// branches below still run on every call, gated or not.
+				// about 1.1 s later or by a checkpoint respawn, giving a brief invulnerability window.
+				// The heart-hiding branches below still run on every call, gated or not, but death
+				// only follows a call that hurt.
+				bool hurt = takeDamage;
 				if (takeDamage){
 				health -= damage;
 				takeDamage = false;
@@ -266,7 +268,7 @@ public void  ApplyDamage ( int damage  ){
 				else if (health==0){
 				health1.gameObject.renderer.enabled = false;
 				}				
-				if (health == 0){
+				if (health == 0 && hurt){
 				death();
 				}
 			
@@ -285,6 +287,7 @@ public void  checkPointLoad (){
 pauseScriptAccess.canPause = true;
 // A checkpoint respawn restores 3 hearts, not the starting 4, and health4 stays inactive.
 health = 3;
+takeDamage = true;
 health1.gameObject.renderer.enabled = true;
 health2.gameObject.renderer.enabled = true;
 health3.gameObject.renderer.enabled = true;

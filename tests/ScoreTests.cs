@@ -236,6 +236,9 @@ public class ScoreTests
         Assert.DoesNotContain("ddscore3", log);
         Assert.DoesNotContain("sb150", log);
         Assert.False(sk.nextButton.active);
+        sk.SendMessage("ApplyDamage", 1);
+        Engine.Run(5);
+        Assert.Equal("27600", sk.finalScoreGUI.text);
     }
 
     [Fact]

@@ -118,9 +118,9 @@ public class cameraOptiosScreen : MonoBehaviour {
 		yield return new WaitForSeconds (0.5f);
 		Application.LoadLevel ("loadHub");
 	}
-	public void skip(){
-		// This creates a wait object but does not pause, so the title scene loads at once.
-		new WaitForSeconds (0.5f);
+	public IEnumerator skip(){
+		iTweenEvent.GetEvent(fader, "fadeOut").Play();
+		yield return new WaitForSeconds (0.5f);
 	Application.LoadLevel ("soundTitle");
 	}
 	public void otherGames(){

@@ -67,7 +67,8 @@ public class CameraTests
         Assert.Equal("loadHub", Application.loadedLevelName);
         screen.loadHub0();
         Assert.Equal(0, PlayerPrefs.GetInt("chapter"));
-        screen.skip();
+        screen.SendMessage("skip");
+        Engine.Run(0.5f);
         Assert.Equal("soundTitle", Application.loadedLevelName);
     }
 

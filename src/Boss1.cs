@@ -126,7 +126,7 @@ public class Boss1 : MonoBehaviour
             mutoidAnim.CrossFade("hit");
             canHit = false;
             health = health - 1;
-            GameObject poofCloud = (GameObject)Instantiate(poof, poofattach.transform.position, poofattach.transform.rotation);
+            Instantiate(poof, poofattach.transform.position, poofattach.transform.rotation);
             soundBossHit.Play();
             // Segments are hidden from e to a as health drops from 4 to 0; a different starting
             // health would leave segments showing or skip them.
@@ -158,14 +158,8 @@ public class Boss1 : MonoBehaviour
     public virtual IEnumerator bossDeath()
     {
         GameObject[] clones = GameObject.FindGameObjectsWithTag("destroyall");
-        int a = 0;
-        GameObject[] b = clones;
-        int g = b.Length;
-        while (a < g)
-        {
-            Destroy(b[a]);
-            a++;
-        }
+        foreach (GameObject clone in clones)
+            Destroy(clone);
         SoundBossDeath.Play();
         iTweenEvent.GetEvent(base.gameObject, "still").Play();
         iTweenEvent.GetEvent(base.gameObject, "spin").Play();
@@ -182,7 +176,7 @@ public class Boss1 : MonoBehaviour
         iTweenEvent.GetEvent(key, "spin").Play();
         GameObject bossMusic = GameObject.Find("bossMusic");
         // The bossMusic object may already be gone, so it is destroyed only if found.
-        if ((bool)bossMusic)
+        if (bossMusic)
             Destroy(bossMusic);
         songKeyMusic.Play();
         cam.key();

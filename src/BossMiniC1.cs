@@ -103,7 +103,6 @@ public class BossMiniC1 : MonoBehaviour
         // Once shot is set during death, all movement stops.
         if (!shot)
         {
-            float a = default(float);
             if (follows && !shot && moves)
             {
                 // There is a dead zone of 2 units either side; the boss only moves when the player
@@ -167,7 +166,7 @@ public class BossMiniC1 : MonoBehaviour
             {
                 // a swings between 1 and 0 once every 1/speed seconds; with speed 0.1 that is a
                 // 10-second round trip between targetA and targetB.
-                a = Mathf.Cos(Time.time * speed * 2 * 3.14159274f) * 0.5f + 0.5f;
+                float a = Mathf.Cos(Time.time * speed * 2 * 3.14159274f) * 0.5f + 0.5f;
                 base.transform.position = targetA.transform.position * a + targetB.transform.position * (1 - a);
             }
         }
@@ -207,7 +206,7 @@ public class BossMiniC1 : MonoBehaviour
     /// </summary>
     public virtual IEnumerator snowball(int damage)
     {
-        scoreKeeper someScript = default(scoreKeeper);
+        scoreKeeper someScript = null;
 
         if (canBeDamaged)
         {
@@ -215,8 +214,7 @@ public class BossMiniC1 : MonoBehaviour
             PlatformController jumpScript = (PlatformController)target.GetComponent(typeof(PlatformController));
             canFollow = false;
             baddieHitSound.Play();
-            GameObject poofHit =
-                (GameObject)Instantiate(flatPoof, base.transform.position, Quaternion.identity);
+            Instantiate(flatPoof, base.transform.position, Quaternion.identity);
             animationTarget.Stop("run");
             animationTarget.Blend("taunt");
             // If health reaches 0 or less, the jump sequence is skipped and the death branch below
@@ -261,20 +259,16 @@ public class BossMiniC1 : MonoBehaviour
             iTweenEvent.GetEvent(jetpack, "fly").Play();
             animationTarget.Stop("taunt");
             animationTarget.Blend("die");
-            GameObject poof2 =
-                (GameObject)Instantiate(flatPoof, base.transform.position, Quaternion.identity);
+            Instantiate(flatPoof, base.transform.position, Quaternion.identity);
             yield return new WaitForSeconds(0.5f);
-            GameObject poof3 =
-                (GameObject)Instantiate(flatPoof, base.transform.position, Quaternion.identity);
+            Instantiate(flatPoof, base.transform.position, Quaternion.identity);
             someScript.baddiePointBoss();
             collider.enabled = false;
             yield return new WaitForSeconds(1);
-            GameObject poof4 =
-                (GameObject)Instantiate(flatPoof, base.transform.position, Quaternion.identity);
+            Instantiate(flatPoof, base.transform.position, Quaternion.identity);
             iTweenEvent.GetEvent(self, "shrink").Play();
             yield return new WaitForSeconds(1);
-            GameObject poof5 =
-                (GameObject)Instantiate(flatPoof, base.transform.position, Quaternion.identity);
+            Instantiate(flatPoof, base.transform.position, Quaternion.identity);
             bossRockBlock actionScript = (bossRockBlock)Blocker.GetComponent(typeof(bossRockBlock));
             // The rock blocker's coroutine is started on its own component so it keeps running
             // after this object is destroyed just below.

@@ -218,7 +218,7 @@ public class PlatformController : MonoBehaviour
 		// isSledding is set for the dragon too, so Update forces it to run right and leaving it
 		// triggers makeJump.
 		isSledding = true;
-		GameObject Poof = (GameObject) Instantiate(costumePoof,transform.position, Quaternion.identity);
+		Instantiate(costumePoof,transform.position, Quaternion.identity);
 		dragon.gameObject.SetActiveRecursively(true);
     	boxCoptor.gameObject.SetActiveRecursively(false);
     	submarine.gameObject.SetActiveRecursively(false);
@@ -245,7 +245,7 @@ public class PlatformController : MonoBehaviour
 		normalCam.enabled = true;
 		sledCam.gameObject.SetActiveRecursively(false);
 		noMoving = false;
-		GameObject Poof = (GameObject) Instantiate(costumePoof,transform.position, Quaternion.identity);
+		Instantiate(costumePoof,transform.position, Quaternion.identity);
 		footBopper.gameObject.SetActiveRecursively(true);
     	dragon.gameObject.SetActiveRecursively(false);
     	boxCoptor.gameObject.SetActiveRecursively(false);
@@ -277,7 +277,7 @@ public class PlatformController : MonoBehaviour
 			cameraScript.heightOffset = -1;
 			normalCam.enabled = false;
 			sledCam.gameObject.SetActiveRecursively(true);
-		GameObject Poof = (GameObject) Instantiate(costumePoof,transform.position, Quaternion.identity);
+		Instantiate(costumePoof,transform.position, Quaternion.identity);
     		dragon.gameObject.SetActiveRecursively(false);
     		boxCoptor.gameObject.SetActiveRecursively(false);
     		submarine.gameObject.SetActiveRecursively(false);
@@ -298,7 +298,7 @@ public class PlatformController : MonoBehaviour
 		// frame.
 		Physics.gravity = new Vector3(0, -1, 0);
 		coptor = true;
-		GameObject Poof = (GameObject) Instantiate(costumePoof,transform.position, Quaternion.identity);
+		Instantiate(costumePoof,transform.position, Quaternion.identity);
 		footBopper.gameObject.SetActiveRecursively(false);
     	dragon.gameObject.SetActiveRecursively(false);
     	submarine.gameObject.SetActiveRecursively(false);
@@ -314,7 +314,7 @@ public class PlatformController : MonoBehaviour
 		playerType = 2;
 		Physics.gravity = new Vector3(0, -1, 0);
 		coptor = true;
-		GameObject Poof = (GameObject) Instantiate(costumePoof,transform.position, Quaternion.identity);
+		Instantiate(costumePoof,transform.position, Quaternion.identity);
 		footBopper.gameObject.SetActiveRecursively(false);
     	dragon.gameObject.SetActiveRecursively(false);
     	submarine.gameObject.SetActiveRecursively(true);
@@ -683,7 +683,6 @@ public class PlatformController : MonoBehaviour
 	}
 	public virtual void  cutsceneMain (){
 		dpad.gameObject.renderer.enabled = false;
-		cameraWithYoffset c2 = (cameraWithYoffset)cam2.GetComponent(typeof(cameraWithYoffset));
 		hudLeft.gameObject.SetActiveRecursively(false);
 		hudRight.gameObject.SetActiveRecursively(false);
 		letterbox.renderer.enabled = true;

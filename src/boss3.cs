@@ -211,26 +211,21 @@ public class boss3 : MonoBehaviour
 	
 	public virtual IEnumerator bomb1()
 	{
-		GameObject bombRight1;
 		// Five runners alternate right, left, right, left, right at 2 s spacing. That is 8 s in
 		// all, the same as two 4 s throw positions.
-		bombRight1 = Instantiate(bombRunner, bombSpawn2.transform.position, bombSpawn2.transform.rotation) as GameObject;
+		Instantiate(bombRunner, bombSpawn2.transform.position, bombSpawn2.transform.rotation);
 		yield return new WaitForSeconds(2);
 		
-		GameObject bombLeft1;
-		bombLeft1 = Instantiate(bombRunner, bombSpawn1.transform.position, bombSpawn1.transform.rotation) as GameObject;
+		Instantiate(bombRunner, bombSpawn1.transform.position, bombSpawn1.transform.rotation);
 		yield return new WaitForSeconds(2);
 		
-		GameObject bombRight2;
-		bombRight2 = Instantiate(bombRunner, bombSpawn2.transform.position, bombSpawn2.transform.rotation) as GameObject;
+		Instantiate(bombRunner, bombSpawn2.transform.position, bombSpawn2.transform.rotation);
 		yield return new WaitForSeconds(2);
 		
-		GameObject bombLeft2;
-		bombLeft2 = Instantiate(bombRunner, bombSpawn1.transform.position, bombSpawn1.transform.rotation) as GameObject;
+		Instantiate(bombRunner, bombSpawn1.transform.position, bombSpawn1.transform.rotation);
 		yield return new WaitForSeconds(2);
 		
-		GameObject bombRight3;
-		bombRight3 = Instantiate(bombRunner, bombSpawn2.transform.position, bombSpawn2.transform.rotation) as GameObject;
+		Instantiate(bombRunner, bombSpawn2.transform.position, bombSpawn2.transform.rotation);
 	}
 	
 	public virtual IEnumerator stopParts()
@@ -245,8 +240,7 @@ public class boss3 : MonoBehaviour
 		if(canHit)
 		{
 
-		GameObject poofCloud;			
-		poofCloud =	Instantiate(poof, poofattach.transform.position, poofattach.transform.rotation) as GameObject;
+		Instantiate(poof, poofattach.transform.position, poofattach.transform.rotation);
 		soundBossHit.Play();
 		// The health checks run top to bottom and each branch lowers health, so the lowest case
 		// must be tested first. Otherwise a hit at 3 would drop to 2 and then match the next check
@@ -412,13 +406,11 @@ public class boss3 : MonoBehaviour
 	public virtual IEnumerator finalExplode()
 	{
 		yield return new WaitForSeconds(finalExplodeTime);
-		GameObject bombRight1;
-		bombRight1 = Instantiate(finalPoof, finalPoofPlace.transform.position, finalPoofPlace.transform.rotation) as GameObject;
+		Instantiate(finalPoof, finalPoofPlace.transform.position, finalPoofPlace.transform.rotation);
 		yield return new WaitForSeconds(1);
 		
 		rock.gameObject.rigidbody.isKinematic = false;
-		GameObject bombKey;
-		bombKey = Instantiate(finalPoof, removeRock.transform.position, removeRock.transform.rotation) as GameObject;
+		Instantiate(finalPoof, removeRock.transform.position, removeRock.transform.rotation);
 
 	}
 

@@ -5,19 +5,17 @@ public class bossTrigger : MonoBehaviour {
 	public bool far,near,middle,shoot;
 	public GameObject bossShooter;
 	public void OnTriggerEnter(Collider other){
-		// Each flag is compared with true, so the first true one in order far, near, middle, shoot
-		// wins.
-		bool pass = true;
+		// The first flag that is set, in order far, near, middle, shoot, wins.
 		// Only baddie-tagged objects react; message targets without the handler are skipped.
 		if(other.gameObject.CompareTag("baddie")){
 			Debug.Log("hit");
-		if(far == pass){
+		if(far){
 				other.gameObject.SendMessage("far", SendMessageOptions.DontRequireReceiver);	
-			}else if(near == pass){
+			}else if(near){
 				other.gameObject.SendMessage ("reset", SendMessageOptions.DontRequireReceiver);
-			}else if(middle == pass){
+			}else if(middle){
 				other.gameObject.SendMessage("far", SendMessageOptions.DontRequireReceiver);
-			}else if(shoot == pass){
+			}else if(shoot){
 				bossCannon changerScript = (bossCannon)bossShooter.GetComponent(typeof (bossCannon));
 				changerScript.shoot();	
 			}

@@ -421,12 +421,10 @@ collectPCSound.Play();
 }
 public void currencyProc() {
 
-CurrencyTracker trackerGetter = currTracker.GetComponent<CurrencyTracker>(); 
- trackerGetter.add1();
+currTracker.GetComponent<CurrencyTracker>().add1();
 
-GameObject alert;
 pop.Play();
-alert = (GameObject)Instantiate(CurrencyAlert, currencyProcSpawner.transform.position, currencyProcSpawner.transform.rotation);
+Instantiate(CurrencyAlert, currencyProcSpawner.transform.position, currencyProcSpawner.transform.rotation);
 iTweenEvent.GetEvent(popOrbs, "pop").Play();
 orbsEnd +=1000;
 orbsEndGUI.text ="" + orbsEnd; 
@@ -620,8 +618,7 @@ if (bossMusicGone)
 Destroy(bossMusicGone);
 
 diedSound.Play();
-GameObject deather;
-deather = (GameObject)Instantiate(deathParticle, transform.position, Quaternion.identity);
+Instantiate(deathParticle, transform.position, Quaternion.identity);
 
 scoreSaver.loadScores();
 controls.SetActiveRecursively(false);

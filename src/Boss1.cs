@@ -165,10 +165,10 @@ public class Boss1 : MonoBehaviour
         iTweenEvent.GetEvent(base.gameObject, "spin").Play();
         controls = GameObject.Find("joyStick");
         hud = GameObject.Find("hudForExport");
-        cameraWithYoffset cam = (cameraWithYoffset)this.cam.GetComponent(typeof(cameraWithYoffset));
+        cameraWithYoffset cam = this.cam.GetComponent<cameraWithYoffset>();
         hud.gameObject.SetActiveRecursively(false);
         this.bossCannon.gameObject.SetActiveRecursively(false);
-        PlatformController dude = (PlatformController)mainPlayer.GetComponent(typeof(PlatformController));
+        PlatformController dude = mainPlayer.GetComponent<PlatformController>();
         dude.cutsceneMain();
         cam.boss();
         yield return new WaitForSeconds(5);

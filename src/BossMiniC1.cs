@@ -210,8 +210,8 @@ public class BossMiniC1 : MonoBehaviour
 
         if (canBeDamaged)
         {
-            someScript = (scoreKeeper)target.GetComponent(typeof(scoreKeeper));
-            PlatformController jumpScript = (PlatformController)target.GetComponent(typeof(PlatformController));
+            someScript = target.GetComponent<scoreKeeper>();
+            PlatformController jumpScript = target.GetComponent<PlatformController>();
             canFollow = false;
             baddieHitSound.Play();
             Instantiate(flatPoof, base.transform.position, Quaternion.identity);
@@ -269,7 +269,7 @@ public class BossMiniC1 : MonoBehaviour
             iTweenEvent.GetEvent(self, "shrink").Play();
             yield return new WaitForSeconds(1);
             Instantiate(flatPoof, base.transform.position, Quaternion.identity);
-            bossRockBlock actionScript = (bossRockBlock)Blocker.GetComponent(typeof(bossRockBlock));
+            bossRockBlock actionScript = Blocker.GetComponent<bossRockBlock>();
             // The rock blocker's coroutine is started on its own component so it keeps running
             // after this object is destroyed just below.
             actionScript.StartCoroutine_Auto(actionScript.Action());

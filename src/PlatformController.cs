@@ -140,8 +140,8 @@ public class PlatformController : MonoBehaviour
 		controlsswipe();
     	// These lookups must run before Update uses character, or Update throws until Start has
     	// got this far.
-    	thisTransform = (Transform)GetComponent(typeof(Transform));
-		character = (CharacterController)GetComponent(typeof(CharacterController));
+    	thisTransform = GetComponent<Transform>();
+		character = GetComponent<CharacterController>();
    		//Get rid of dragon
     	dragon.gameObject.SetActiveRecursively(false);
     	//Anim target
@@ -668,7 +668,7 @@ public class PlatformController : MonoBehaviour
 	public virtual void  cutsceneRight (){
 		hudLeft.gameObject.SetActiveRecursively(false);
 		dpad.gameObject.renderer.enabled = false;
-		cameraWithYoffset c2 = (cameraWithYoffset)cam2.GetComponent(typeof(cameraWithYoffset));
+		cameraWithYoffset c2 = cam2.GetComponent<cameraWithYoffset>();
 		letterbox.renderer.enabled = true;
 		cantMove();
 		c2.boss();
@@ -676,7 +676,7 @@ public class PlatformController : MonoBehaviour
 	public virtual void  cutsceneLeft (){
 		hudLeft.gameObject.SetActiveRecursively(false);
 		dpad.gameObject.renderer.enabled = false;
-		cameraWithYoffset c2 = (cameraWithYoffset)cam2.GetComponent(typeof(cameraWithYoffset));
+		cameraWithYoffset c2 = cam2.GetComponent<cameraWithYoffset>();
 		letterbox.renderer.enabled = true;
 		cantMove();
 		c2.key();
@@ -693,7 +693,7 @@ public class PlatformController : MonoBehaviour
 	/// </summary>
 	public virtual void  cutsceneEnd (){
 		dpad.gameObject.renderer.enabled = true;
-		cameraWithYoffset c2 = (cameraWithYoffset)cam2.GetComponent(typeof(cameraWithYoffset));
+		cameraWithYoffset c2 = cam2.GetComponent<cameraWithYoffset>();
 		hudLeft.gameObject.SetActiveRecursively(true);
 		controls.gameObject.SetActiveRecursively(true);
 		letterbox.renderer.enabled = false;

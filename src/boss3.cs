@@ -314,8 +314,8 @@ public class boss3 : MonoBehaviour
 		collider.enabled = false;
 		
 		// This local cam shadows the cam field, so the field is reached through this.cam.
-		cameraWithYoffset cam = (cameraWithYoffset)this.cam.GetComponent(typeof(cameraWithYoffset));
-		PlatformController dude = (PlatformController)mainPlayer.GetComponent(typeof(PlatformController));
+		cameraWithYoffset cam = this.cam.GetComponent<cameraWithYoffset>();
+		PlatformController dude = mainPlayer.GetComponent<PlatformController>();
 		dude.cutsceneMain(); 
 		cam.boss();
 		// The repeating swing that the torpedo trigger set up is stopped here, so it cannot fire

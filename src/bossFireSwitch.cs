@@ -19,9 +19,9 @@ public class bossFireSwitch : MonoBehaviour {
 			// entries just replay the wiggle.
 			if(!pushed){
 				target = GameObject.Find ("dude");
-				// actionScript must carry a bossRockBlock, or the cast leaves null and the next
-				// line throws.
-				bossRockBlock testScript  =(bossRockBlock)actionScript.GetComponent (typeof (bossRockBlock));
+				// actionScript must carry a bossRockBlock, or GetComponent returns null and the
+				// next line throws.
+				bossRockBlock testScript = actionScript.GetComponent<bossRockBlock>();
 				testScript.StartCoroutine_Auto(testScript.ActionFire());
 				growSound.Play();
 				pushed = true;

@@ -21,7 +21,7 @@ public class bossRockBlock : MonoBehaviour {
 		if(!test){
 		cam = GameObject.Find ("cam2");
 		dude = GameObject.Find ("dude");
-		dudeScript = (PlatformController)dude.GetComponent (typeof (PlatformController));
+		dudeScript = dude.GetComponent<PlatformController>();
 			dudeScript.cutsceneRight();
 		}
 		iTweenEvent.GetEvent(cam, "pipeShake").Play ();
@@ -46,10 +46,10 @@ public class bossRockBlock : MonoBehaviour {
 		if(!test){
 		cam = GameObject.Find ("cam2");
 		dude = GameObject.Find ("dude");
-		dudeScript = (PlatformController)dude.GetComponent (typeof (PlatformController));
+		dudeScript = dude.GetComponent<PlatformController>();
 			dudeScript.cutsceneLeft();
 		}
-		BossMiniC1 bossScript = (BossMiniC1)boss.GetComponent (typeof (BossMiniC1));
+		BossMiniC1 bossScript = boss.GetComponent<BossMiniC1>();
 		bossScript.makeStop();
 		yield return new WaitForSeconds (0.5f);
 		fire.gameObject.SetActiveRecursively(true);

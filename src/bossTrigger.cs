@@ -16,7 +16,7 @@ public class bossTrigger : MonoBehaviour {
 			}else if(middle){
 				other.gameObject.SendMessage("far", SendMessageOptions.DontRequireReceiver);
 			}else if(shoot){
-				bossCannon changerScript = (bossCannon)bossShooter.GetComponent(typeof (bossCannon));
+				bossCannon changerScript = bossShooter.GetComponent<bossCannon>();
 				changerScript.shoot();	
 			}
 	

@@ -9,14 +9,14 @@ public class camZoomtrigger : MonoBehaviour {
 	public void OnTriggerEnter(Collider other){
 		if(other.gameObject.CompareTag("Player")){
 			cam = GameObject.Find ("cam2");
-			cameraWithYoffset camScript = (cameraWithYoffset)cam.GetComponent (typeof (cameraWithYoffset));
+			cameraWithYoffset camScript = cam.GetComponent<cameraWithYoffset>();
 			camScript.ZoomOut();
 		}
 	}
 	public void OnTriggerExit(Collider other){
 		if(other.gameObject.CompareTag("Player")){
 			cam = GameObject.Find ("cam2");
-			cameraWithYoffset camScript = (cameraWithYoffset)cam.GetComponent (typeof (cameraWithYoffset));
+			cameraWithYoffset camScript = cam.GetComponent<cameraWithYoffset>();
 			camScript.ZoomIn();
 		}
 	

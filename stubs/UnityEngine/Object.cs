@@ -172,7 +172,6 @@ namespace UnityEngine
         public Collider collider => go.collider;
         public Animation animation => go.animation;
 
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponent<T>() where T : Component => go.GetComponent<T>();
         public void SendMessage(string methodName) => go.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);

@@ -165,12 +165,12 @@ public class Boss1 : MonoBehaviour
         iTweenEvent.GetEvent(base.gameObject, "spin").Play();
         controls = GameObject.Find("joyStick");
         hud = GameObject.Find("hudForExport");
-        cameraWithYoffset cam = this.cam.GetComponent<cameraWithYoffset>();
+        cameraWithYoffset camScript = cam.GetComponent<cameraWithYoffset>();
         hud.gameObject.SetActiveRecursively(false);
         this.bossCannon.gameObject.SetActiveRecursively(false);
         PlatformController dude = mainPlayer.GetComponent<PlatformController>();
         dude.cutsceneMain();
-        cam.boss();
+        camScript.boss();
         yield return new WaitForSeconds(5);
         iTweenEvent.GetEvent(key, "keyMove").Play();
         iTweenEvent.GetEvent(key, "spin").Play();
@@ -179,7 +179,7 @@ public class Boss1 : MonoBehaviour
         if (bossMusic)
             Destroy(bossMusic);
         songKeyMusic.Play();
-        cam.key();
+        camScript.key();
         yield return new WaitForSeconds(5);
         dude.cutsceneEnd();
     }

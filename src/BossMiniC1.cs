@@ -206,11 +206,11 @@ public class BossMiniC1 : MonoBehaviour
     /// </summary>
     public virtual IEnumerator snowball(int damage)
     {
-        scoreKeeper someScript = null;
+        scoreKeeper scoreScript = null;
 
         if (canBeDamaged)
         {
-            someScript = target.GetComponent<scoreKeeper>();
+            scoreScript = target.GetComponent<scoreKeeper>();
             PlatformController jumpScript = target.GetComponent<PlatformController>();
             canFollow = false;
             baddieHitSound.Play();
@@ -245,7 +245,7 @@ public class BossMiniC1 : MonoBehaviour
             }
         }
 
-        // someScript is only set when damage was taken, so this branch relies on entering the
+        // scoreScript is only set when damage was taken, so this branch relies on entering the
         // method with canBeDamaged true.
         if (health < 1)
         {
@@ -262,7 +262,7 @@ public class BossMiniC1 : MonoBehaviour
             Instantiate(flatPoof, base.transform.position, Quaternion.identity);
             yield return new WaitForSeconds(0.5f);
             Instantiate(flatPoof, base.transform.position, Quaternion.identity);
-            someScript.baddiePointBoss();
+            scoreScript.baddiePointBoss();
             collider.enabled = false;
             yield return new WaitForSeconds(1);
             Instantiate(flatPoof, base.transform.position, Quaternion.identity);

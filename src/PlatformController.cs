@@ -418,7 +418,7 @@ public class PlatformController : MonoBehaviour
 			//Controls left and right when using copter which is vertical scrolling
 			if(this.coptor == true){
 					movement = new Vector3(stick.position.x * forwardSpeed,stick.position.y * forwardSpeed,0);
-					Vector3 pos1 = transform.position; pos1.z = zpos; transform.position = pos1;
+					Vector3 pos = transform.position; pos.z = zpos; transform.position = pos;
 				if(iCadeBinding.state.JoystickUp == true)
 				{
 					if(noMoving == false){
@@ -475,7 +475,7 @@ public class PlatformController : MonoBehaviour
 		velocity.y = Mathf.Max(velocity.y, fallspeed);
 		if(this.coptor == true && keyboardEnabled == true){
 					movement = new Vector3(Input.GetAxisRaw("Horizontal") * forwardSpeed,Input.GetAxisRaw("Vertical") * forwardSpeed,0);
-					Vector3 pos2 = transform.position; pos2.z = zpos; transform.position = pos2;
+					Vector3 pos = transform.position; pos.z = zpos; transform.position = pos;
 				}
 		 // Button A must be released before it can jump again, so holding it gives one jump.
 		 if(iCadeBinding.state.ButtonA==false){
@@ -558,17 +558,17 @@ public class PlatformController : MonoBehaviour
 	}
 	public virtual void  endMusic (){
 		cantMove();
-		GameObject Music = GameObject.Find("gameMusic");
-		if(Music){
-		Destroy(Music);
+		GameObject gameMusic = GameObject.Find("gameMusic");
+		if(gameMusic){
+		Destroy(gameMusic);
 		}
-		GameObject Music2 = GameObject.Find("soundKeyMusic");
-		if(Music2){
-		Destroy(Music2);
+		GameObject soundKeyMusic = GameObject.Find("soundKeyMusic");
+		if(soundKeyMusic){
+		Destroy(soundKeyMusic);
 		}
-		GameObject Music3 = GameObject.Find("bossMusic");
-		if(Music3){
-		Destroy(Music3);
+		GameObject bossMusic = GameObject.Find("bossMusic");
+		if(bossMusic){
+		Destroy(bossMusic);
 		}
 		//Switch to victory music
 		beatLevelSound.Play();

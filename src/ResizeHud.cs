@@ -14,11 +14,11 @@ public virtual void  Awake (){
 		if(Screen.width > 1022){
 			if(rightSide)
 			{
-			Vector3 pos1 = transform.localPosition; pos1.x = 1.1f; transform.localPosition = pos1;
+			Vector3 pos = transform.localPosition; pos.x = 1.1f; transform.localPosition = pos;
 			}
 			if(leftSide)
 			{
-			Vector3 pos2 = transform.localPosition; pos2.x = 0; transform.localPosition = pos2;
+			Vector3 pos = transform.localPosition; pos.x = 0; transform.localPosition = pos;
 			}
 		}
 		

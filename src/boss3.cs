@@ -291,9 +291,9 @@ public class boss3 : MonoBehaviour
 	}
 	public virtual IEnumerator BossDeathAudio()
 	{
-		GameObject gameMusic = GameObject.Find("bossMusic");
-		if(gameMusic)
-			Destroy(gameMusic);
+		GameObject bossMusic = GameObject.Find("bossMusic");
+		if(bossMusic)
+			Destroy(bossMusic);
 		
 		yield return new WaitForSeconds(1.2f);
 		SoundBossDeath.Play();
@@ -313,11 +313,10 @@ public class boss3 : MonoBehaviour
 		StartCoroutine(BossDeathAudio());
 		collider.enabled = false;
 		
-		// This local cam shadows the cam field, so the field is reached through this.cam.
-		cameraWithYoffset cam = this.cam.GetComponent<cameraWithYoffset>();
+		cameraWithYoffset camScript = cam.GetComponent<cameraWithYoffset>();
 		PlatformController dude = mainPlayer.GetComponent<PlatformController>();
 		dude.cutsceneMain(); 
-		cam.boss();
+		camScript.boss();
 		// The repeating swing that the torpedo trigger set up is stopped here, so it cannot fire
 		// during the death cutscene.
 		CancelInvoke("attackSwing");
@@ -349,7 +348,7 @@ public class boss3 : MonoBehaviour
 		songKeyMusic.Play();
 		
 		
-		cam.key();
+		camScript.key();
 				
 			
 		yield return new WaitForSeconds(5);

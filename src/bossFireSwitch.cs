@@ -21,8 +21,8 @@ public class bossFireSwitch : MonoBehaviour {
 				target = GameObject.Find ("dude");
 				// actionScript must carry a bossRockBlock, or GetComponent returns null and the
 				// next line throws.
-				bossRockBlock testScript = actionScript.GetComponent<bossRockBlock>();
-				testScript.StartCoroutine_Auto(testScript.ActionFire());
+				bossRockBlock blockScript = actionScript.GetComponent<bossRockBlock>();
+				blockScript.StartCoroutine_Auto(blockScript.ActionFire());
 				growSound.Play();
 				pushed = true;
 			}

@@ -16,8 +16,8 @@ public class bossTrigger : MonoBehaviour {
 			}else if(middle){
 				other.gameObject.SendMessage("far", SendMessageOptions.DontRequireReceiver);
 			}else if(shoot){
-				bossCannon changerScript = bossShooter.GetComponent<bossCannon>();
-				changerScript.shoot();	
+				bossCannon cannonScript = bossShooter.GetComponent<bossCannon>();
+				cannonScript.shoot();	
 			}
 	
 	

@@ -166,7 +166,7 @@ public class BossMiniC1 : MonoBehaviour
             {
                 // a swings between 1 and 0 once every 1/speed seconds; with speed 0.1 that is a
                 // 10-second round trip between targetA and targetB.
-                float a = Mathf.Cos(Time.time * speed * 2 * 3.14159274f) * 0.5f + 0.5f;
+                float a = Mathf.Cos(Time.time * speed * 2 * Mathf.PI) * 0.5f + 0.5f;
                 base.transform.position = targetA.transform.position * a + targetB.transform.position * (1 - a);
             }
         }

@@ -112,7 +112,7 @@ public class BossTests
         boss.flightPath = true;
         boss.targetB.transform.position = new Vector3(20, 10, 0);
         Engine.Frame();
-        float a = Mathf.Cos(Time.time * boss.speed * 2 * 3.14159274f) * 0.5f + 0.5f;
+        float a = Mathf.Cos(Time.time * boss.speed * 2 * Mathf.PI) * 0.5f + 0.5f;
         Assert.Equal(20 * (1 - a), boss.transform.position.x, 3);
         Assert.Equal(10 * (1 - a), boss.transform.position.y, 3);
     }

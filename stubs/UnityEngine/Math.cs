@@ -107,6 +107,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float PI = (float)Math.PI;
         public static float Max(float a, float b) => Math.Max(a, b);
         public static float Cos(float f) => (float)Math.Cos(f);
     }

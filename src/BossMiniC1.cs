@@ -124,7 +124,7 @@ public class BossMiniC1 : MonoBehaviour
                     iTweenEvent.GetEvent(base.gameObject, "faceRight").Play();
                 }
 
-                if (target.transform.position.x >= thisTransform.position.x + -2)
+                if (target.transform.position.x >= thisTransform.position.x - 2)
                 {
                 }
                 else

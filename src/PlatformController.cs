@@ -668,18 +668,18 @@ public class PlatformController : MonoBehaviour
 	public virtual void  cutsceneRight (){
 		hudLeft.gameObject.SetActiveRecursively(false);
 		dpad.gameObject.renderer.enabled = false;
-		cameraWithYoffset c2 = cam2.GetComponent<cameraWithYoffset>();
+		cameraWithYoffset camScript = cam2.GetComponent<cameraWithYoffset>();
 		letterbox.renderer.enabled = true;
 		cantMove();
-		c2.boss();
+		camScript.boss();
 	}
 	public virtual void  cutsceneLeft (){
 		hudLeft.gameObject.SetActiveRecursively(false);
 		dpad.gameObject.renderer.enabled = false;
-		cameraWithYoffset c2 = cam2.GetComponent<cameraWithYoffset>();
+		cameraWithYoffset camScript = cam2.GetComponent<cameraWithYoffset>();
 		letterbox.renderer.enabled = true;
 		cantMove();
-		c2.key();
+		camScript.key();
 	}
 	public virtual void  cutsceneMain (){
 		dpad.gameObject.renderer.enabled = false;
@@ -693,12 +693,12 @@ public class PlatformController : MonoBehaviour
 	/// </summary>
 	public virtual void  cutsceneEnd (){
 		dpad.gameObject.renderer.enabled = true;
-		cameraWithYoffset c2 = cam2.GetComponent<cameraWithYoffset>();
+		cameraWithYoffset camScript = cam2.GetComponent<cameraWithYoffset>();
 		hudLeft.gameObject.SetActiveRecursively(true);
 		controls.gameObject.SetActiveRecursively(true);
 		letterbox.renderer.enabled = false;
 		canMove();
-		c2.followPlayer();
+		camScript.followPlayer();
 		hudLeft.gameObject.SetActiveRecursively(true);
 		hudRight.gameObject.SetActiveRecursively(true);
 	}
